@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class PassengerManager : MonoBehaviour
+{
+    /// <summary>
+    /// Seat limit. Start sizes the array to 3, so this value must stay at 3 or less.
+    /// </summary>
+    public static int maxPassengers = 3;
+    public int passengerCnt;
+    public GameObject[] passengers;
+
+    private void Start()
+    {
+        this.passengers = new GameObject[3];
+        for (int i = 0; i < PassengerManager.maxPassengers; i++)
+        {
+            this.passengers[i] = null;
+        }
+    }
+
+    public int GetPassengerCount()
+    {
+        return this.passengerCnt;
+    }
+
+    /// <summary>
+    /// The count only grows while below the limit, and the object fills the first empty slot.
+    /// </summary>
+    public void IncrementPassengerCount(GameObject passenger)
+    {
+        if (this.passengerCnt < PassengerManager.maxPassengers)
+        {
+            for (int i = 0; i < PassengerManager.maxPassengers; i++)
+            {
+                if (this.passengers[i] == null)
+                {
+                    this.passengers[i] = passenger;
+                    break;
+                }
+            }
+            this.passengerCnt++;
+        }
+    }
+
+    /// <summary>
+    /// Clears every slot that holds this object. The count drops by one even when no slot held it.
+    /// </summary>
+    public void DecrementPassengerCount(GameObject passenger)
+    {
+        if (this.passengerCnt > 0)
+        {
+            for (int i = 0; i < PassengerManager.maxPassengers; i++)
+            {
+                if (this.passengers[i] == passenger)
+                {
+                    this.passengers[i] = null;
+                }
+            }
+            this.passengerCnt--;
+        }
+    }
+}
