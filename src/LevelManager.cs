@@ -33,6 +33,14 @@ public class LevelManager : MonoBehaviour
 			BGMManager.instance.PlayGameIntroLoop();
 		}
 
+       // A new profile has no saved levels yet: level 1 starts unlocked, the rest locked.
+       if (!PlayerPrefs.HasKey("PREFS_LEVELS_UNLOCKSTATUS"))
+       {
+           bool[] levelsStatus = new bool[TOTAL_LEVELS];
+           levelsStatus[0] = true;
+           PlayerPrefsX.SetBoolArray("PREFS_LEVELS_UNLOCKSTATUS", levelsStatus);
+       }
+
        RefreshLevels();
 
    }

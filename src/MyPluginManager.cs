@@ -220,7 +220,7 @@ public class MyPluginManager : MonoBehaviour {
 		
 		switch (result) {
 		case ShowResult.Finished:
-			GameObject.FindGameObjectWithTag ("GarageM").GetComponent<GarageManager>().UpdateCoins(1000);
+			GameObject.FindGameObjectWithTag ("GarageM").GetComponent<SimGarageManager>().UpdateCoins(1000);
 			break;
 		case ShowResult.Skipped:
 			Debug.LogWarning("Video was skipped.");
@@ -242,12 +242,13 @@ public class MyPluginManager : MonoBehaviour {
 	public void CheckAppInstalation (int appId) {
 		currentAppId = appId;
 		AndroidNativeUtility.OnPackageCheckResult += OnPackageCheckResult;
+		AndroidNativeUtility.Instance.CheckIsPackageInstalled(GameData.appBundleIds[appId - 1]);
 	}
 
 	private void OnPackageCheckResult(AN_PackageCheckResult res) {
 		if (res.IsSucceeded) {
-			GameObject.FindGameObjectWithTag("GarageM").GetComponent<GarageManager>().UpdateCoins(10000);
-			GameObject.FindGameObjectWithTag("GarageM").GetComponent<GarageManager>().DisableAppButton(currentAppId);
+			GameObject.FindGameObjectWithTag("GarageM").GetComponent<SimGarageManager>().UpdateCoins(10000);
+			GameObject.FindGameObjectWithTag("GarageM").GetComponent<SimGarageManager>().DisableAppButton(currentAppId);
 		} else {
 			Application.OpenURL("https://play.google.com/store/apps/details?id=" + GameData.appBundleIds[currentAppId - 1]);
 		}

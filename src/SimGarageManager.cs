@@ -34,6 +34,10 @@ public class SimGarageManager : MonoBehaviour
 	GameObject plugObj;
 
 	public GameObject UnlockAllButton;
+	/// <summary>
+	/// The cross-promoted apps' buttons, in the order of GameData.appBundleIds.
+	/// </summary>
+	public GameObject[] appButtons;
 
 
 
@@ -328,6 +332,18 @@ public class SimGarageManager : MonoBehaviour
 			NextButton.SetActive(true);
 		
 		}
+	}
+
+	public void UpdateCoins(int coins)
+	{
+		MyPluginManager.UpdateCoins(coins);
+		labelTotCash.text = PlayerPrefs.GetInt("PREFS_TOT_CASH", 0).ToString();
+	}
+
+	public void DisableAppButton(int appId)
+	{
+		// appId is 1-based, as GameData.appBundleIds is read.
+		appButtons[appId - 1].SetActive(false);
 	}
 
 	public void OnUnlockAllVehiclesButtonClicked()

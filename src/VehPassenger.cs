@@ -51,6 +51,8 @@ public class VehPassenger : MonoBehaviour
 		// dressId is 1-based, so 1 picks myDresses[0].
 		myBody.GetComponent<Renderer>().material = myDresses[dressId-1];
 
+		SetMyDestination();
+
 
 		StartCoroutine(InitDelay());
 
