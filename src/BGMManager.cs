@@ -20,11 +20,16 @@ public class BGMManager : MonoBehaviour {
 
 	void Awake()
 	{
-		// The first instance keeps the static reference. Later copies still persist and start
-		// music.
+		// The first instance keeps the static reference. A copy from a reload of its scene goes at
+		// once, so the first keeps playing.
 		if(instance == null)
 		{
 			instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
+			return;
 		}
 		 
 		// Persists across scenes, which is why the level scenes reach it through
@@ -36,8 +41,7 @@ public class BGMManager : MonoBehaviour {
 		myVol = PlayerPrefs.GetFloat("PREFS_BGM_VOL", 1.0f);
 		SetVolume(myVol);
 		
-		// Starts the looping intro after 0.1 s through instance, which may be an earlier copy
-		// rather than this one.
+		// Starts the looping intro after 0.1 s.
 		StartCoroutine(MusicSeq());
 
 	}

@@ -25,6 +25,9 @@ public class MyPluginManager : MonoBehaviour {
 	void Awake(){
 		if (instance == null) {
 			instance = this;
+		} else {
+			Destroy(gameObject);
+			return;
 		}
 		DontDestroyOnLoad(this);
 		

@@ -13,6 +13,11 @@ public class SFXManager : MonoBehaviour {
 		{
 			instance = this;
 		}
+		else
+		{
+			Destroy(gameObject);
+			return;
+		}
 
 		// Persists across scenes, as BGMManager does.
 		DontDestroyOnLoad(this);

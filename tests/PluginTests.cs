@@ -26,6 +26,18 @@ public class PluginTests : SceneTest
 	}
 
 	[Fact]
+	public void ReloadedHomeSceneKeepsOneManager()
+	{
+		MyPluginManager plugins = Start();
+		Application.LoadLevel("SceneHome");
+		Scenes.Boot();
+		Engine.Run(0.1f);
+		Assert.Same(plugins, MyPluginManager.instance);
+		Assert.DoesNotContain("banner 2", log.ToString());
+		Assert.Equal(log.ToString().IndexOf("Billing: connecting"), log.ToString().LastIndexOf("Billing: connecting"));
+	}
+
+	[Fact]
 	public void NoAdsOnceRemoveAdsIsBought()
 	{
 		PlayerPrefs.SetInt(GameData.PREFS_IAP_REMADS, 1);

@@ -41,6 +41,20 @@ public class SoundTests : SceneTest
 	}
 
 	[Fact]
+	public void ReloadedHomeSceneLeavesTheMusicAsItIs()
+	{
+		Scenes.Boot();
+		Engine.Run(0.2f);
+		BGMManager bgm = BGMManager.instance;
+		bgm.PlayResultClip();
+		Application.LoadLevel("SceneHome");
+		Scenes.Boot();
+		Engine.Run(0.2f);
+		Assert.Same(bgm, BGMManager.instance);
+		Assert.Equal("result", Music().clip.name);
+	}
+
+	[Fact]
 	public void NothingPlaysWhileMusicIsOff()
 	{
 		PlayerPrefs.SetInt(GameData.PREFS_MUSIC_STATE, 0);

@@ -80,11 +80,15 @@ namespace UnityEngine
 		}
 
 		// Sends the message to each enabled behaviour of the active objects: Start to those not started yet,
-		// the others to those started.
+		// the others to those started. An object destroyed before its Start never gets it.
 		static void Send(string method, bool starting)
 		{
 			foreach (GameObject go in scene.ToArray())
 			{
+				if (starting && toDestroy.Contains(go))
+				{
+					continue;
+				}
 				foreach (Component component in go.components.ToArray())
 				{
 					if (component is MonoBehaviour behaviour && behaviour && behaviour.enabled && go.activeInHierarchy && behaviour.started != starting)
