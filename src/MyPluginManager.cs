@@ -146,7 +146,7 @@ public class MyPluginManager : MonoBehaviour {
 	}
 	
 	public void CreateBannerBottomCenter(){
-		banner1 = AndroidAdMob.Client.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
+		banner2 = AndroidAdMob.Client.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
 	}
 	
 	public void BannerHide () {

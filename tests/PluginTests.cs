@@ -16,6 +16,7 @@ public class PluginTests : SceneTest
 	{
 		MyPluginManager plugins = Start();
 		Assert.Contains("AdMob: banner 1 created at UpperCenter", log.ToString());
+		plugins.CreateBannerBottomCenter();
 		plugins.BannerHide();
 		plugins.BannerShow();
 		plugins.BannerRefresh();
