@@ -18,6 +18,7 @@ public class VehPassenger : MonoBehaviour
 	public GameObject myGlow;
 
 	bool isDropped;
+	bool isGettingDown;
 	
 	SphereCollider spCollider;
 	
@@ -97,8 +98,7 @@ public class VehPassenger : MonoBehaviour
 	IEnumerator InitDelay()
 	{
 		yield return new WaitForSeconds(1.0f);
-		// The player is looked up only after 1 s. Any boarding before that finds playerPickupVeh
-		// null.
+		// The player is looked up only after 1 s. A touch before that does not board.
 		playerPickupVeh = GameObject.FindGameObjectWithTag("Player");	
 		isGetInTriggered = false;
 		
@@ -119,9 +119,9 @@ public class VehPassenger : MonoBehaviour
 	void OnTriggerEnter(Collider col)
 	{
 		int passengerCount = passengerManager.GetPassengerCount();
-		// The seat index comes from the count at contact. The count only rises after the 1.2 s
-		// entry, so passengers arriving together get the same value.
-		if(col.CompareTag("Player") && passengerCount < PassengerManager.maxPassengers)
+		// The seat is taken at contact, so a passenger touched during another's 1.2 s entry gets
+		// the next free seat, or none when all are taken.
+		if(col.CompareTag("Player") && passengerCount < PassengerManager.maxPassengers && playerPickupVeh)
 		{
 
 
@@ -131,7 +131,9 @@ public class VehPassenger : MonoBehaviour
 			// Deactivate glow
 			myGlow.SetActive (false);
 
-			StartCoroutine ( PassengerEntry ( passengerCount ) );
+			passengerManager.IncrementPassengerCount(gameObject);
+
+			StartCoroutine ( PassengerEntry ( System.Array.IndexOf(passengerManager.passengers, gameObject) ) );
 
 		} // end of if main
 		
@@ -188,7 +190,7 @@ public class VehPassenger : MonoBehaviour
 		
 		// dummy pos 
 		Transform seatPos = playerPickupVeh.transform.Find("SP" + (pCnt+1));
-		// Seat children are named SP1 to SP3, so a count of 0 gives SP1. Parenting makes the
+		// Seat children are named SP1 to SP3, so slot 0 gives SP1. Parenting makes the
 		// passenger ride with the vehicle.
 		transform.parent = seatPos;
 		transform.position = seatPos.position;
@@ -196,9 +198,6 @@ public class VehPassenger : MonoBehaviour
 		
 		// anim
 		myAnim.CrossFade( "auto_sit_idle");
-
-
-		passengerManager.IncrementPassengerCount(gameObject);
 
 		playerPickupVeh.GetComponent<Rigidbody>().isKinematic = false;
 
@@ -213,7 +212,12 @@ public class VehPassenger : MonoBehaviour
 	
 	public void GetDown (DestinationZone.DestinationName destiName)
 	{
-		StartCoroutine(PassengerExit());
+		// A passenger already on the way out is not sent out again.
+		if(!isGettingDown)
+		{
+			isGettingDown = true;
+			StartCoroutine(PassengerExit());
+		}
 	}
 
 	IEnumerator PassengerExit()

@@ -40,7 +40,7 @@ public class RideTests : SceneTest
 		Assert.Equal(Quaternion.Euler(0f, 50f, 0f), door.localRotation);
 		Assert.True(passengerCam.activeSelf);
 		Assert.False(waiting.myGlow.activeSelf);
-		Assert.Equal(0, seats.GetPassengerCount());
+		Assert.Equal(1, seats.GetPassengerCount());
 
 		Engine.Run(1.3f);
 		Transform seat = vehicle.transform.Find("SP1");
@@ -85,9 +85,28 @@ public class RideTests : SceneTest
 	}
 
 	[Fact]
+	public void PassengersTouchedTogetherTakeTheirOwnSeats()
+	{
+		VehPassenger second = Scenes.Passenger(new Vector3(-4f, 0f, 3f));
+		VehPassenger third = Scenes.Passenger(new Vector3(4f, 0f, -3f));
+		VehPassenger fourth = Scenes.Passenger(new Vector3(-4f, 0f, -3f));
+		Engine.Run(1.1f);
+		Board(waiting);
+		foreach (VehPassenger passenger in new[] { second, third, fourth })
+		{
+			passenger.gameObject.SendMessage("OnTriggerEnter", vehicle.GetComponent<Collider>());
+		}
+		Engine.Run(1.3f);
+		Assert.Equal(3, seats.GetPassengerCount());
+		Assert.Equal(new[] { "SP2", "SP3" }, new[] { second.transform.parent.gameObject.name, third.transform.parent.gameObject.name });
+		Assert.Null(fourth.transform.parent);
+	}
+
+	[Fact]
 	public void PassengersBoundHereGetDownAndWalkOff()
 	{
 		VehPassenger other = Scenes.Passenger(new Vector3(-4f, 0f, 3f));
+		VehPassenger next = Scenes.Passenger(new Vector3(4f, 0f, -3f));
 		Engine.Run(1.1f);
 		waiting.myDestination = DestinationZone.DestinationName.Hotel;
 		other.myDestination = DestinationZone.DestinationName.Hospital;
@@ -107,6 +126,8 @@ public class RideTests : SceneTest
 		Assert.True(waiting == null);
 		Assert.Same(vehicle.transform.Find("SP2"), other.transform.parent);
 		Assert.Equal(1, game.passengersDroppedCnt);
+		Board(next);
+		Assert.Same(vehicle.transform.Find("SP1"), next.transform.parent);
 	}
 
 	[Fact]
