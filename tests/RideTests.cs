@@ -76,30 +76,13 @@ public class RideTests : SceneTest
 		Engine.Run(1.1f);
 		Board(waiting);
 		Board(second);
-		Board(third);
+		// The fourth touches the vehicle while the third still boards.
+		third.gameObject.SendMessage("OnTriggerEnter", vehicle.GetComponent<Collider>());
 		Board(fourth);
 		Assert.Equal(3, seats.GetPassengerCount());
 		Assert.Equal(new[] { "SP1", "SP2", "SP3" }, new[] { waiting.transform.parent.gameObject.name, second.transform.parent.gameObject.name, third.transform.parent.gameObject.name });
 		Assert.Null(fourth.transform.parent);
 		Assert.True(fourth.myGlow.activeSelf);
-	}
-
-	[Fact]
-	public void PassengersTouchedTogetherTakeTheirOwnSeats()
-	{
-		VehPassenger second = Scenes.Passenger(new Vector3(-4f, 0f, 3f));
-		VehPassenger third = Scenes.Passenger(new Vector3(4f, 0f, -3f));
-		VehPassenger fourth = Scenes.Passenger(new Vector3(-4f, 0f, -3f));
-		Engine.Run(1.1f);
-		Board(waiting);
-		foreach (VehPassenger passenger in new[] { second, third, fourth })
-		{
-			passenger.gameObject.SendMessage("OnTriggerEnter", vehicle.GetComponent<Collider>());
-		}
-		Engine.Run(1.3f);
-		Assert.Equal(3, seats.GetPassengerCount());
-		Assert.Equal(new[] { "SP2", "SP3" }, new[] { second.transform.parent.gameObject.name, third.transform.parent.gameObject.name });
-		Assert.Null(fourth.transform.parent);
 	}
 
 	[Fact]
