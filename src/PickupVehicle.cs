@@ -57,7 +57,6 @@ public class PickupVehicle : MonoBehaviour
 	{
 
 		
-		int curPassengerCnt = passengerManager.GetPassengerCount();
 		GameObject[] passengers = passengerManager.passengers;
 
 
