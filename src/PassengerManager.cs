@@ -3,7 +3,7 @@ using UnityEngine;
 public class PassengerManager : MonoBehaviour
 {
     /// <summary>
-    /// Seat limit. Start sizes the array to 3, so this value must stay at 3 or less.
+    /// Seat limit. Start sizes the array to it.
     /// </summary>
     public static int maxPassengers = 3;
     public int passengerCnt;
@@ -11,7 +11,7 @@ public class PassengerManager : MonoBehaviour
 
     private void Start()
     {
-        this.passengers = new GameObject[3];
+        this.passengers = new GameObject[PassengerManager.maxPassengers];
         for (int i = 0; i < PassengerManager.maxPassengers; i++)
         {
             this.passengers[i] = null;
