@@ -156,7 +156,7 @@ public class VehPassenger : MonoBehaviour
 		}
 	}
 
-	IEnumerator PassengerEntry ( int pCnt )
+	IEnumerator PassengerEntry ( int seatIndex )
 	{
 		
 		// Open Door
@@ -189,7 +189,7 @@ public class VehPassenger : MonoBehaviour
 		
 		
 		// dummy pos 
-		Transform seatPos = playerPickupVeh.transform.Find("SP" + (pCnt+1));
+		Transform seatPos = playerPickupVeh.transform.Find("SP" + (seatIndex+1));
 		// Seat children are named SP1 to SP3, so slot 0 gives SP1. Parenting makes the
 		// passenger ride with the vehicle.
 		transform.parent = seatPos;
